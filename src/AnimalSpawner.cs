@@ -37,6 +37,10 @@ public class AnimalSpawner : MonoBehaviour {
 
 	void Start(){
 		currentAnimals = new List<Transform>();
+		Target[] targets = FindObjectsOfType(typeof(Target)) as Target[];
+		foreach(Target t in targets){
+			currentAnimals.Add(t.transform);
+		}
 		
 		// spawnAtStart[i] is how many copies of animals[i] appear at start, so spawnAtStart must
 		// not be longer than animals.
@@ -44,11 +48,6 @@ public class AnimalSpawner : MonoBehaviour {
 			for(int j = 0; j < spawnAtStart[i]; j++){
 				SpawnAnimal(animals[i]);
 			}
-		}
-		
-		Target[] targets = FindObjectsOfType(typeof(Target)) as Target[];
-		foreach(Target t in targets){
-			currentAnimals.Add(t.transform);
 		}
 	}
 
