@@ -75,7 +75,7 @@ public class AnimalSpawner : MonoBehaviour {
 		Vector3 pos = transform.position + Random.insideUnitSphere * radius;
 		pos.y = transform.position.y;
 	
-		GameObject obj = Instantiate(g, pos, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate(g, pos, Quaternion.identity);
 		currentAnimals.Add(obj.transform);
 	}
 	

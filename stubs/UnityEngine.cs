@@ -29,11 +29,11 @@ namespace UnityEngine {
 		}
 
 		// A prefab is an inactive GameObject; its copy is active and its behaviours get Awake.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation){
-			GameObject g = (GameObject)original, copy = new GameObject(g.name + "(Clone)");
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
+			GameObject g = original as GameObject, copy = new GameObject(g.name + "(Clone)");
 			copy.transform.position = position;
 			foreach(Component c in g.components.Skip(1)) copy.Add(c.Copy());
-			return copy;
+			return copy as T;
 		}
 		public static void Destroy(Object obj){
 			obj.destroyed = true;
