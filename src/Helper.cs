@@ -28,7 +28,7 @@ public class Helper : MonoBehaviour {
     public static void ResizeGUI(int width, int height){
         // The current matrix is saved so ResetGUI can restore it, so pair each call with ResetGUI.
         defaultMatrix = GUI.matrix;
-        resizeRatio = new Vector2((float)Screen.width/(float)width, (float)Screen.height/(float)height);
+        resizeRatio = new Vector2((float)Screen.width/width, (float)Screen.height/height);
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1));
     }
      
