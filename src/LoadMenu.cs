@@ -23,15 +23,15 @@ public class LoadMenu : MonoBehaviour {
 			GameObject.Find("MainMenu").GetComponent<UIPanel>().enabled = true;
 			GameObject.Find("LevelSelect").GetComponent<UIPanel>().enabled = false;
 			
-			Collider[] colliders = GameObject.Find("MainMenu").GetComponentsInChildren<Collider>();
-			foreach(Collider co in colliders){
+			Collider[] mainMenuColliders = GameObject.Find("MainMenu").GetComponentsInChildren<Collider>();
+			foreach(Collider co in mainMenuColliders){
 				if(co.enabled == false){
 					co.enabled = true;
 				}
 			}
 			
-			Collider[] colliders2 = GameObject.Find("LevelSelect").GetComponentsInChildren<Collider>();
-			foreach(Collider co in colliders2){
+			Collider[] levelSelectColliders = GameObject.Find("LevelSelect").GetComponentsInChildren<Collider>();
+			foreach(Collider co in levelSelectColliders){
 				if(co.enabled == true){
 					co.enabled = false;
 				}
