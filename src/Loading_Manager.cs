@@ -65,9 +65,9 @@ public class Loading_Manager : MonoBehaviour {
 
 
     //3rd parameter = defines type of scene
-    public void Load_Level(int LevelNumber, float Delay, bool ShowBlack = false)
+    public void Load_Level(int LevelNumber, float Delay, bool IsGameScene = false)
     {
-        isGameScene = ShowBlack;
+        isGameScene = IsGameScene;
         Loading_Screen.SetActive(true);
         LvlToLoad = LevelNumber;
         // Invoke finds Load_Now by its name string, so renaming that method silently stops the
